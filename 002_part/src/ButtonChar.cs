@@ -1,0 +1,33 @@
+/*
+ * On click, copies the sprites on this button's head, body, eye and cake renderers, along with
+ * myCakeIndex, into GamePlayMaanger's static fields for later scenes to read.
+ */
+using UnityEngine;
+
+public class ButtonChar : MonoBehaviour {
+	public int myCakeIndex;
+	public SpriteRenderer headS;
+	public SpriteRenderer bodyS;
+	public SpriteRenderer eyeS;
+	public SpriteRenderer cakeS;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnMouseDown(){
+
+		GamePlayMaanger.currentEye = eyeS.sprite;
+		GamePlayMaanger.currentBody = bodyS.sprite;
+		GamePlayMaanger.currentHead = headS.sprite;
+		GamePlayMaanger.currentCakeSprite = cakeS.sprite;
+		GamePlayMaanger.indexCake = myCakeIndex;
+
+
+
+	}
+}

@@ -1,0 +1,38 @@
+/*
+ * Rotates this object to targetRotation, given as Euler angles, over time seconds after delay. It
+ * starts at Start when playOnStart is set, and on each click when playOnClick is set.
+ */
+using UnityEngine;
+
+public class RotationEffect : MonoBehaviour {
+	public bool playOnStart=true;
+	public bool playOnClick;
+	Vector3 startRotaion;
+	public Vector3 targetRotation;
+	public float time;
+	public float delay;
+	public iTween.LoopType loopType;
+	public  iTween.EaseType easetype;
+	
+	// Use this for initialization
+	void Start () {
+		if(playOnStart)
+			doAction ();
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnMouseDown(){
+		if (playOnClick) {
+						doAction ();
+				}
+	}
+	void doAction(){
+		iTween.RotateTo(gameObject,iTween.Hash("rotation",targetRotation,"time",time,"delay",delay,"looptype",loopType,
+		                                       "easetype",easetype));
+
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine ;
+ public class SpriteCutter {
+     public static Sprite Cut( Sprite input, float w, float h, Vector2 pivot )
+     {
+		Sprite mySp = input;
+		Texture2D tex = mySp.texture;
+		
+		Rect rect = input.textureRect ;
+		rect.width *= w ;
+		rect.height *= h ;
+		Sprite sp = Sprite.Create( tex, rect, pivot ) ;
+         return sp ;
+     }
+ 
+}
