@@ -61,7 +61,7 @@ public class DragOnMenu2:MonoBehaviour {
 		thing.transform.position = thingStartPosition;
 	}
 	
-	void onMouseDown(){
+	void OnMouseDown(){
 		if (!enabled)
 			return;
 		onSelect = true;

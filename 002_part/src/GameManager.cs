@@ -65,10 +65,13 @@ public class GameManager : MonoBehaviour {
 	}
 	public static string nextLevelname ;
 	public static void ShowBanner(){
+		MyAdsManager.ShowBanner ();
 	}
 	public static void HideBanner(){
+		MyAdsManager.HideBanner ();
 	}
 	public static void ShowInterStitial(){
+		MyAdsManager.ShowInterStitial ();
 	}
 	void OnDestroy(){
 	}

@@ -44,6 +44,14 @@ public class GamePlayMaanger : MonoBehaviour {
 		Debug.Log ("======== DONE GAME PLAY MANAGER========");
 	}
 	public static void Reset(){
+		indexChar = 0;
+		indexCake = 0;
+		currentCakeSprite = null;
+		currentHead = null;
+		currentBody = null;
+		currentEye = null;
+		preChars = null;
+		preCakes = null;
 	}
 	// Update is called once per frame
 	void Update () {

@@ -36,9 +36,7 @@ public class TuLanh : MonoBehaviour
             myHint.SetActive(false);
             ani.SetInteger("stage", 1);
         }
-        // This check runs after the first block in the same click, so if a child is already
-        // attached, one click moves stage 0 straight to 2.
-        if (ani.GetInteger("stage") == 1 && transform.childCount > 0)
+        else if (ani.GetInteger("stage") == 1 && transform.childCount > 0)
         {
             AudioSource.PlayClipAtPoint(clickSound, Vector3.zero);
             ani.SetInteger("stage", 2);
