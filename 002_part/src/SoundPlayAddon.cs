@@ -26,8 +26,9 @@ public class SoundPlayAddon : MonoBehaviour {
 		}
 	}
 	void OnDestroy(){
+		// A destroyed object's Invoke never runs, so the sound plays at once here.
 		if (playOnDel) {
-			play();
+			doAction();
 		}
 	}
 	public void play(){
