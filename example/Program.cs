@@ -91,7 +91,7 @@ static class Program
         Host.Step();
         Click(new Vector3(-2, 0, 0));
         Click(new Vector3(3, -3, 0));
-        for (int i = 0; i < 1000 && Application.loadedLevelName != "Play1"; i++) Host.Step();
+        for (int i = 0; i < 1000 && !Host.QuitRequested && Application.loadedLevelName != "Play1"; i++) Host.Step();
         Host.Step();
 
         GamePlayMaanger game = Object.FindObjectOfType<GamePlayMaanger>();

@@ -75,6 +75,22 @@ public class DragTests : SceneTest
 	}
 
 	[Fact]
+	public void DragItemToTargetFliesUpSpinningThenLandsWithinRange()
+	{
+		GameObject target = Obj("target", 4, 0, true), item = Obj("item", 0, 0, true);
+		Add<Drag>(item);
+		Add<DragItemToTarget>(item, x => x.target = target.collider2D);
+		DragTo(item, V(4, 0));
+		Release();
+		Run(0.9f);
+		Assert.True(item.transform.position.y > 1.5f);
+		Assert.InRange(item.transform.localRotation.eulerAngles.z, 45f, 315f);
+		Run(1.2f);
+		Assert.InRange(item.transform.position.x, 3.75f, 4.25f);
+		Assert.Equal(0f, item.transform.position.y, 3);
+	}
+
+	[Fact]
 	public void DragNPlayObjectActsOnItsTargetAndComesBack()
 	{
 		GameObject target = Obj("target", 4, 0, true), pot = Obj("pot", -4, 0, true), action = Obj("action"), button = Obj("button", 0, 4, true);
