@@ -159,18 +159,31 @@ public class SceneTests : SceneTest
 	}
 
 	[Fact]
-	public void PopUpCheckerRemovesThePopupAfterTwoCakes()
+	public void PopUpCheckerRemovesThePopupOnceTwoCakesWereChosen()
 	{
-		GameObject kept = Obj("kept"), gone = Obj("gone");
-		GamePlayMaanger.preCakes = new List<int> { 1 };
-		PopUpChecker first = Add<PopUpChecker>(Obj("c1"), x => x.myPopup = kept);
-		Run(0.05f);
-		GamePlayMaanger.preCakes.Add(2);
-		Add<PopUpChecker>(Obj("c2"), x => x.myPopup = gone);
-		Run(0.05f);
-		Assert.True(kept != null);
-		Assert.True(first == null);
-		Assert.True(gone == null);
+		Host.AddScene("Choose", () =>
+		{
+			for (int i = 1; i <= 2; i++)
+			{
+				int cake = i;
+				Add<ButtonChar>(Obj("cake" + i, 2 * i, 0, true), x => { x.headS = Sr(Obj("h")); x.bodyS = Sr(Obj("o")); x.eyeS = Sr(Obj("e")); x.cakeS = Sr(Obj("c")); x.myCakeIndex = cake; });
+			}
+		});
+		Host.AddScene("Play", () => Add<PopUpChecker>(Obj("checker"), x => x.myPopup = Obj("popup")));
+		GameObject.DontDestroyOnLoad(Camera.main.gameObject);
+		bool PopupAfterChoosing(string button)
+		{
+			Application.LoadLevel("Choose");
+			Run(0.05f);
+			Click(GameObject.Find(button));
+			Application.LoadLevel("Play");
+			Run(0.05f);
+			return Count("popup") == 1;
+		}
+		Assert.True(PopupAfterChoosing("cake1"));
+		Assert.False(PopupAfterChoosing("cake2"));
+		GamePlayMaanger.Reset();
+		Assert.True(PopupAfterChoosing("cake2"));
 	}
 
 	[Fact]

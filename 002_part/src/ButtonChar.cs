@@ -1,8 +1,10 @@
 /*
  * On click, copies the sprites on this button's head, body, eye and cake renderers, along with
- * myCakeIndex, into GamePlayMaanger's static fields for later scenes to read.
+ * myCakeIndex, into GamePlayMaanger's static fields for later scenes to read, and records
+ * myCakeIndex in GamePlayMaanger.preCakes.
  */
 using UnityEngine;
+using System.Collections.Generic;
 
 public class ButtonChar : MonoBehaviour {
 	public int myCakeIndex;
@@ -26,6 +28,8 @@ public class ButtonChar : MonoBehaviour {
 		GamePlayMaanger.currentHead = headS.sprite;
 		GamePlayMaanger.currentCakeSprite = cakeS.sprite;
 		GamePlayMaanger.indexCake = myCakeIndex;
+		if (GamePlayMaanger.preCakes == null) GamePlayMaanger.preCakes = new List<int> ();
+		GamePlayMaanger.preCakes.Add (myCakeIndex);
 
 
 
