@@ -87,9 +87,9 @@ namespace UnityEngine
 
             foreach (MonoBehaviour mb in Behaviours().Where(b => !b.started)) { mb.started = true; Call(mb, "Start", null); }
             Physics();
-            if (Input.down) { pressed = Pick(); if (pressed != null) Send(pressed, "OnMouseDown", null); }
-            else if (Input.held && pressed != null) Send(pressed, "OnMouseDrag", null);
-            if (released && pressed != null) { Send(pressed, "OnMouseUp", null); pressed = null; }
+            if (Input.down) { pressed = Pick(); if (pressed != null) pressed.SendMessage("OnMouseDown"); }
+            else if (Input.held && pressed != null) pressed.SendMessage("OnMouseDrag");
+            if (released && pressed != null) { pressed.SendMessage("OnMouseUp"); pressed = null; }
             foreach (MonoBehaviour mb in Behaviours().Where(b => b.started)) Call(mb, "Update", null);
             RunTimers();
             FlushDestroyed();
@@ -145,11 +145,6 @@ namespace UnityEngine
             }
         }
 
-        static void Send(GameObject go, string name, object arg)
-        {
-            foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList()) Call(mb, name, arg);
-        }
-
         internal static void Awake(MonoBehaviour mb)
         {
             if (mb.awoken) return;
@@ -184,13 +179,13 @@ namespace UnityEngine
             foreach (var pair in now)
             {
                 string message = touching.Contains(pair) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
-                Send(pair.Item1.gameObject, message, pair.Item2);
-                Send(pair.Item2.gameObject, message, pair.Item1);
+                pair.Item1.gameObject.SendMessage(message, pair.Item2);
+                pair.Item2.gameObject.SendMessage(message, pair.Item1);
             }
             foreach (var pair in touching.Where(p => !now.Contains(p) && !p.Item1.destroyed && !p.Item2.destroyed))
             {
-                Send(pair.Item1.gameObject, "OnTriggerExit2D", pair.Item2);
-                Send(pair.Item2.gameObject, "OnTriggerExit2D", pair.Item1);
+                pair.Item1.gameObject.SendMessage("OnTriggerExit2D", pair.Item2);
+                pair.Item2.gameObject.SendMessage("OnTriggerExit2D", pair.Item1);
             }
             touching = now;
         }
