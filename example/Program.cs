@@ -68,11 +68,7 @@ static class Program
     static void Click(Vector3 at)
     {
         Debug.Log("click at " + at);
-        Host.MoveMouse(at);
-        Host.MouseDown();
-        Host.Step();
-        Host.MouseUp();
-        Host.Step();
+        Host.Click(at);
     }
 
     static void Main()

@@ -53,14 +53,7 @@ public abstract class SceneTest
 	protected static int Count(string name) { return Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name); }
 	protected static bool Heard(AudioClip clip) { return Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Any(a => a.clip == clip && a.isPlaying); }
 
-	protected static void Click(GameObject go)
-	{
-		Host.MoveMouse(go.transform.position);
-		Host.MouseDown();
-		Host.Step();
-		Host.MouseUp();
-		Host.Step();
-	}
+	protected static void Click(GameObject go) { Host.Click(go.transform.position); }
 
 	// Presses on the object, moves the mouse to a point and holds it there for two frames.
 	protected static void DragTo(GameObject go, Vector3 to)

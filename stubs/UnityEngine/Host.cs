@@ -60,6 +60,15 @@ namespace UnityEngine
         }
         public static void MouseDown() { pressPending = true; }
         public static void MouseUp() { releasePending = true; }
+        // A press and release at a world point, a frame each.
+        public static void Click(Vector3 world)
+        {
+            MoveMouse(world);
+            MouseDown();
+            Step();
+            MouseUp();
+            Step();
+        }
         public static void PressKey(KeyCode key) { keysPending.Add(key); }
 
         // Takes an object out of the scene: it gets no messages and no Find call finds it.
