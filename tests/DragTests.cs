@@ -37,6 +37,11 @@ public class DragTests : SceneTest
 		go.transform.position = V(3, 0);
 		d.SelfD();
 		Assert.Equal(V(1, 0), go.transform.position);
+		GameObject inner = Obj("inner", 5, 0, false, Obj("p", 4, 0));
+		Drag innerDrag = Add<Drag>(inner);
+		inner.transform.position = V(9, 0);
+		innerDrag.SelfD();
+		Assert.Equal(V(5, 0), inner.transform.position);
 	}
 
 	[Fact]
@@ -123,7 +128,7 @@ public class DragTests : SceneTest
 	[Fact]
 	public void DragOnMenuMovesBackWhenLetGo()
 	{
-		GameObject m = Obj("m", 0, 0, true);
+		GameObject m = Obj("m", 5, 0, true, Obj("menu", 5, 0));
 		DragOnMenu menu = Add<DragOnMenu>(m);
 		Run(0.05f);
 		DragTo(m, V(3, 0));
@@ -132,8 +137,11 @@ public class DragTests : SceneTest
 		Release();
 		Near(V(3, 0), menu.getDropPotision());
 		Run(0.5f);
-		Assert.Equal(Vector3.zero, m.transform.position);
+		Assert.Equal(V(5, 0), m.transform.position);
 		Assert.True(m.collider2D.enabled);
+		m.transform.position = V(8, 0);
+		menu.SelfD();
+		Assert.Equal(V(5, 0), m.transform.position);
 	}
 
 	[Fact]
@@ -268,8 +276,8 @@ public class DragTests : SceneTest
 	[Fact]
 	public void ShowKillHintsPointsAtTheNearestTargetLeft()
 	{
-		GameObject near = Obj("near", 2, 0), far = Obj("far", 6, 0), sponge = Obj("sponge", 0, 0, true);
-		Add<ShowKillHints>(sponge, x => { x.targets = new List<GameObject> { far, near }; x.HintSample = Prefab("hint"); x.delayShow = 0.1f; });
+		GameObject near = Obj("near", 2, 0), far = Obj("far", 6, 0, true), sponge = Obj("sponge", 0, 0, true);
+		ShowKillHints hints = Add<ShowKillHints>(sponge, x => { x.targets = new List<GameObject> { far, near }; x.HintSample = Prefab("hint"); x.delayShow = 0.1f; });
 		Run(0.2f);
 		Assert.Null(GameObject.Find("hint(Clone)"));
 		sponge.transform.position = V(0, 1);
@@ -281,6 +289,10 @@ public class DragTests : SceneTest
 		sponge.transform.position = V(0, 0);
 		Run(0.05f);
 		Assert.Null(GameObject.Find("hint(Clone)"));
+		sponge.transform.position = V(6, 0);
+		Run(0.05f);
+		Assert.True(hints == null);
+		Assert.Equal(0, Count("hint(Clone)"));
 	}
 
 	[Fact]

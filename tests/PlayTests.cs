@@ -62,6 +62,9 @@ public class PlayTests : SceneTest
 		Object.Destroy(spot);
 		Run(0.1f);
 		Assert.All(things, t => Assert.True(t.activeSelf));
+		things.ForEach(t => t.SetActive(false));
+		Run(0.1f);
+		Assert.All(things, t => Assert.False(t.activeSelf));
 	}
 
 	[Fact]

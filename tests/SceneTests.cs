@@ -147,12 +147,12 @@ public class SceneTests : SceneTest
 		SpriteRenderer a = Sr(Obj("a")), b = Sr(Obj("b"));
 		Sprite sa = a.sprite, sb = b.sprite;
 		GameObject setter = Obj("set", 0, 0, true);
-		Add<WomanData>(setter, x => { x.set = true; x.list = new List<SpriteRenderer> { a, b }; });
+		Add<WomanData>(setter, x => { x.set = true; x.list = new List<SpriteRenderer> { a, null, b }; });
 		Click(setter);
 		Application.LoadLevel("Next");
 		Run(0.05f);
 		SpriteRenderer c = Sr(Obj("c")), d = Sr(Obj("d"));
-		Add<WomanData>(Obj("get"), x => { x.get = true; x.list = new List<SpriteRenderer> { c, d }; });
+		Add<WomanData>(Obj("get"), x => { x.get = true; x.list = new List<SpriteRenderer> { c, null, d }; });
 		Run(0.05f);
 		Assert.Same(sa, c.sprite);
 		Assert.Same(sb, d.sprite);

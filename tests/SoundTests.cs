@@ -82,10 +82,10 @@ public class SoundTests : SceneTest
 		Add<GameManager>(Obj("gm"), x => { x.Au_good = new[] { Clip(2) }; x.Au_bad = new[] { Clip(3) }; });
 		Animator ani = Add<Animator>(Obj("ani"));
 		SoundPlayAddon own = Add<SoundPlayAddon>(Obj("own"), x => { x.audio.clip = Clip(1); x.makeAnimation = true; x.ani2Control = ani; });
-		GameObject good = Obj("good", 3, 0, true), again = Obj("again", -3, 0, true), bad = Obj("bad");
-		Add<SoundPlayAddon>(good, x => { x.playOnStart = false; x.playOnTouch = x.play1Time = true; x.mode = Mode.GOOD; });
-		Add<SoundPlayAddon>(again, x => { x.playOnStart = false; x.playOnTouch = x.play1Time = true; x.mode = Mode.BAD; });
-		Add<SoundPlayAddon>(bad, x => { x.playOnStart = false; x.playOnDel = true; x.mode = Mode.BAD; });
+		GameObject good = Obj("good", 3, 0, true), other = Obj("other", -3, 0, true), gone = Obj("gone");
+		SoundPlayAddon once = Add<SoundPlayAddon>(good, x => { x.playOnStart = false; x.playOnTouch = x.play1Time = true; x.mode = Mode.GOOD; });
+		Add<SoundPlayAddon>(other, x => { x.playOnStart = false; x.playOnTouch = x.play1Time = true; x.mode = Mode.BAD; });
+		Add<SoundPlayAddon>(gone, x => { x.playOnStart = false; x.playOnDel = true; x.mode = Mode.GOOD; });
 		Run(0.1f);
 		Assert.True(own.audio.isPlaying);
 		Assert.Equal(1, ani.GetInteger("stage"));
@@ -93,11 +93,14 @@ public class SoundTests : SceneTest
 		Assert.Equal(0, ani.GetInteger("stage"));
 		Click(good);
 		Assert.Equal(2f, GameManager.getSoundLength());
-		Click(again);
-		Assert.Equal(2f, GameManager.getSoundLength());
-		Object.Destroy(bad);
+		Click(other);
+		Assert.Equal(3f, GameManager.getSoundLength());
+		once.play();
 		Run(0.05f);
 		Assert.Equal(3f, GameManager.getSoundLength());
+		Object.Destroy(gone);
+		Run(0.05f);
+		Assert.Equal(2f, GameManager.getSoundLength());
 	}
 
 	[Fact]

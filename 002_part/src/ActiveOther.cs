@@ -109,11 +109,13 @@ public class ActiveOther : MonoBehaviour
 		if (useChecker) {
 			if (ActiveIfcheckerDellAll) {
 				if (checker_delAll ()) {
+					ActiveIfcheckerDellAll = false;
 					ActiveThing ();
 				}
 			}
 			if (ActiveIfcheckerHaveSprite) {
 				if (checker_haveSprite ()) {
+					ActiveIfcheckerHaveSprite = false;
 					ActiveThing ();
 				}
 			}
@@ -147,7 +149,7 @@ public class ActiveOther : MonoBehaviour
 	bool checker_haveSprite ()
 	{
 		foreach (GameObject item in checkers) {
-			if (item.GetComponent<SpriteRenderer> ().sprite == null) {
+			if (item == null || item.GetComponent<SpriteRenderer> ().sprite == null) {
 				return false;
 			}
 		}

@@ -118,6 +118,8 @@ public class ButtonDressUp : MonoBehaviour
 
     public void ChangeSprite()
     {
+        if (!tempsr.enabled)
+            return;
         showThings();
 		hideThings();
         if (sound != null)

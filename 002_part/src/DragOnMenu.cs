@@ -17,7 +17,7 @@ public class DragOnMenu : MonoBehaviour {
 		dropPotision = transform.position;
 	}
 	public bool checkThingInAction(){
-		if (Vector3.Distance (transform.position,thingStartPosition) > 2f) {
+		if (Vector3.Distance (transform.localPosition,thingStartPosition) > 2f) {
 			return true;
 		}
 		return false;
@@ -45,7 +45,7 @@ public class DragOnMenu : MonoBehaviour {
 	public void SelfD(){
 		onMove = false;
 		onGoal = false;
-		transform.position = thingStartPosition;
+		transform.localPosition = thingStartPosition;
 	}
 	
 	void OnMouseDown(){

@@ -167,7 +167,7 @@ public class ShowKillHints : MonoBehaviour
             return;
         }
 
-        if (other.Equals(targetTemp))
+        if (other.transform == targetTemp)
         {
             canShow = false;
             myHint.SetActive(false);

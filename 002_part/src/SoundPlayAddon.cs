@@ -12,7 +12,7 @@ public class SoundPlayAddon : MonoBehaviour {
 	public bool makeAnimation;
 	public Animator ani2Control;
 	private float length2Back;
-	static bool isPlay=false;
+	bool isPlay=false;
 	// Use this for initialization
 	void Start () {
 		if (playOnStart) {

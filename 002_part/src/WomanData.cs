@@ -29,7 +29,7 @@ public class WomanData : MonoBehaviour {
 						}else
 							list[i].sprite=null;
 					}
-				}else
+				}else if(list[i]!=null)
 					list[i].sprite=null;
 			}
 		}

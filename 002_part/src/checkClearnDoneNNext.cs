@@ -32,6 +32,7 @@ public class checkClearnDoneNNext : MonoBehaviour {
 		// call shows myO.
 		if(tempNum<numOfDust){
 			return;}
+		isshow=true;
 		myO.SetActive (true);
 		iTween.MoveTo (myO, iTween.Hash ("position", newPos,"time",1,
 		                                    "oncomplete","onE","oncompletetarget",gameObject));
