@@ -39,8 +39,8 @@ public class CakeStay : MonoBehaviour {
 		else if (currentScreen == "Play5") {
 						Debug.Log("WHAT");
 						transform.localScale = new Vector3 (1f, 1f, 1f);
-						GameObject Waher = GameObject.FindGameObjectWithTag ("dia");
-						transform.parent = Waher.transform;
+						GameObject dish = GameObject.FindGameObjectWithTag ("dia");
+						transform.parent = dish.transform;
 						SpriteRenderer standS=getStand();
 						float y=standS.sprite.bounds.size.y;
 						Debug.Log("================Y="+y);

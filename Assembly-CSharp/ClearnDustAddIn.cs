@@ -5,19 +5,19 @@
 using UnityEngine;
 
 public class ClearnDustAddIn : MonoBehaviour {
-	int temp;
+	int delCount;
 	public int numOfDust=1;
 	// Use this for initialization
 	void Start () {
-		temp=0;
+		delCount=0;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	}
 	public bool canDel(){
-		temp++;
-		if(temp<numOfDust){
+		delCount++;
+		if(delCount<numOfDust){
 			return false;
 		}
 		return true;

@@ -78,7 +78,7 @@ public class DestroyWhenTouchTag : MonoBehaviour
 		}
 		tempcolr.a -= killStep;
 		
-		if (checkDone(tempcolr.a)) {
+		if (notYetDone(tempcolr.a)) {
 			if (sr != null) {
 				sr.color = tempcolr;
 			} else {
@@ -111,7 +111,7 @@ public class DestroyWhenTouchTag : MonoBehaviour
 	/// </summary>
 	/// <returns><c>true</c>, if not yet done, <c>false</c> otherwise.</returns>
 	/// <param name="input">Input.</param>
-	bool checkDone(float input){
+	bool notYetDone(float input){
 		switch(MyMode){
 		case mode.GoToBIG:
 			return input<=targetStep?true:false;

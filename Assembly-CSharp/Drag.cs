@@ -52,8 +52,8 @@ public class Drag : MonoBehaviour
 			mySort = sr.sortingOrder;
 		}
 	}
-	public void setStartPoint(Vector3 x){
-		thingStartPosition=x;
+	public void setStartPoint(Vector3 point){
+		thingStartPosition=point;
 	}
 
 	public bool checkThingInAction ()

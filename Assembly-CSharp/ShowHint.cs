@@ -19,15 +19,15 @@ public class ShowHint : MonoBehaviour
     {
         if(getFromDrag)
         {
-            DragItemToTarget a = this.GetComponent<DragItemToTarget>(); 
-            if(a!=null)
+            DragItemToTarget dragItem = this.GetComponent<DragItemToTarget>(); 
+            if(dragItem!=null)
             {
-                targetTemp = a.target;
+                targetTemp = dragItem.target;
             }
-            DragNPlayObject b = GetComponent<DragNPlayObject>();
-            if(b!=null)
+            DragNPlayObject dragNPlay = GetComponent<DragNPlayObject>();
+            if(dragNPlay!=null)
             {
-                targetTemp = b.target;
+                targetTemp = dragNPlay.target;
             }
         }
         else

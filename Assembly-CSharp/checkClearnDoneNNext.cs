@@ -6,7 +6,7 @@
 using UnityEngine;
 
 public class checkClearnDoneNNext : MonoBehaviour {
-	int tempNum;
+	int showCount;
 	bool isshow;
 	public Transform newPos;
 	ClearDust[] myClearns;
@@ -27,10 +27,10 @@ public class checkClearnDoneNNext : MonoBehaviour {
 		if (isshow) {
 						return;
 				}
-		tempNum++;
-		// tempNum starts at zero, so with numOfDust 2 the first call returns early and the second
+		showCount++;
+		// showCount starts at zero, so with numOfDust 2 the first call returns early and the second
 		// call shows myO.
-		if(tempNum<numOfDust){
+		if(showCount<numOfDust){
 			return;}
 		isshow=true;
 		myO.SetActive (true);
