@@ -114,9 +114,9 @@ public class DestroyWhenTouchTag : MonoBehaviour
 	bool notYetDone(float input){
 		switch(MyMode){
 		case mode.GoToBIG:
-			return input<=targetStep?true:false;
+			return input<=targetStep;
 		case mode.GoToSMALL:
-			return input>=targetStep?true:false;
+			return input>=targetStep;
 		}
 		return false;
 	}

@@ -119,7 +119,7 @@ public class DragItemToTarget : MonoBehaviour
 
             if (useMoveEffect)
             {
-                iTween.RotateTo(gameObject, new Vector3(0, 0, (float)Random.Range(1080, 1110)), 2.0f);
+                iTween.RotateTo(gameObject, new Vector3(0, 0, Random.Range(1080, 1110)), 2.0f);
                 iTween.MoveTo(gameObject,
                               iTween.Hash("position", other.transform.position + Vector3.up * 2.0f, "time", 1));
                 iTween.MoveTo(gameObject,
@@ -132,7 +132,7 @@ public class DragItemToTarget : MonoBehaviour
             }
             if ((scaleOnTarget) && (useScaleEffect == true))
             {
-                iTween.ScaleTo(gameObject, iTween.Hash("scale", (Vector3)onTargetScale, "time", 1, "delay", 1));
+                iTween.ScaleTo(gameObject, iTween.Hash("scale", onTargetScale, "time", 1, "delay", 1));
             }
             gameObject.transform.parent = other.transform;
             if (useNewSprite)

@@ -13,7 +13,7 @@ public class DragOnMenu : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		thingStartPosition = transform.localPosition;
-		dropBounds = transform.gameObject.collider2D.bounds;
+		dropBounds = collider2D.bounds;
 		dropPotision = transform.position;
 	}
 	public bool checkThingInAction(){
@@ -76,7 +76,7 @@ public class DragOnMenu : MonoBehaviour {
 		dropPotision = transform.position;
 		if (!enabled)
 			return;
-		dropBounds = transform.gameObject.collider2D.bounds;
+		dropBounds = collider2D.bounds;
 
 		onTouch = false;
 		collider2D.enabled = true;

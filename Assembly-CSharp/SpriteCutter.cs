@@ -2,8 +2,7 @@ using UnityEngine ;
  public class SpriteCutter {
      public static Sprite Cut( Sprite input, float w, float h, Vector2 pivot )
      {
-		Sprite mySp = input;
-		Texture2D tex = mySp.texture;
+		Texture2D tex = input.texture;
 		
 		Rect rect = input.textureRect ;
 		rect.width *= w ;

@@ -11,7 +11,7 @@ public class windActive : MonoBehaviour {
 	Vector3 startPos;
 	// Use this for initialization
 	void Start () {
-		startPos = thing2StartActive.gameObject.transform.position;
+		startPos = thing2StartActive.transform.position;
 	}
 	
 	// Update is called once per frame
