@@ -1,4 +1,4 @@
-// Dragging, targets, cleaning and hints: jobs 17-22, 25, 26, 34, 35 and 38-40.
+// Dragging, targets, cleaning and hints.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Play: activation, dust, serving (jobs 15, 23, 27, 32).
+// Play: activation, dust, serving.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Scenes, choices and progress: jobs 1-3, 6-11, 13, 14, 16 and 42.
+// Scenes, choices and progress.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Sound, animator stages and pauses: jobs 12, 24, 31 and 43-45.
+// Sound, animator stages and pauses.
 using UnityEngine;
 using Xunit;
 using Mode = SoundPlayAddon.PLAYMODE;

@@ -1,4 +1,4 @@
-// Tweens: scene buttons, effects, win checks and flying dresses (jobs 4, 5, 27-30, 33, 36, 37, 41).
+// Tweens: scene buttons, effects, win checks and flying dresses.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
